@@ -33,6 +33,14 @@ public class MainConfig : MonoBehaviour
     [Header("RunTime")]
 	public string SaveFolder = string.Empty;
 
+	/// <summary>
+	/// The last write time of the game's assembly file.
+	/// </summary>
+	public static DateTime BuildDate
+	{
+		get { return File.GetLastWriteTime(typeof(MainConfig).Assembly.Location); }
+	}
+
 	private void Awake()
 	{
 		SaveFolder = GetSaveFolder();

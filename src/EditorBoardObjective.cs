@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EditorBoardObjective : MonoBehaviour
+{
+    public BoardObjectiveType Type;
+    public BoardObjective Objective;
+}
