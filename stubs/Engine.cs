@@ -238,7 +238,7 @@ namespace UnityEngine
                     {
                         FieldInfo field = c.GetType().GetField(f.Key);
                         bool reference = typeof(Object).IsAssignableFrom(field.FieldType);
-                        GameObject target = (string)f.Value == "" ? root : made.Find(x => x.Key.name == (string)f.Value).Key;
+                        GameObject target = !reference ? null : (string)f.Value == "" ? root : made.Find(x => x.Key.name == (string)f.Value).Key;
                         field.SetValue(c, reference ? target.GetComponent(field.FieldType) : f.Value.ToObject(field.FieldType));
                     }
                 }

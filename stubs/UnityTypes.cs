@@ -40,7 +40,7 @@ namespace UnityEngine
         public int width, height;
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, WindowsEditor, LinuxPlayer, Android }
 
     public enum SystemLanguage { Dutch, English, French, German, Italian, Portuguese, Spanish }
 
