@@ -155,10 +155,10 @@ namespace UnityEngine
         public Color color = new Color(1, 1, 1);
     }
 
+    /// <summary>Draws nothing, so a colour set on it goes nowhere.</summary>
     public class Material
     {
-        private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        public void SetColor(string name, Color value) { colors[name] = value; }
+        public void SetColor(string name, Color value) { }
     }
 
     /// <summary>Shows no particles.</summary>
