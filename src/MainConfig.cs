@@ -304,6 +304,6 @@ public class MainConfig : MonoBehaviour
 	public string GetSaveFolder()
 	{
 		string personalfolder = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-		return System.IO.Path.Combine (personalfolder, "Contoso Studio\\Secrets of Magic - The Book of Spells\\");
+		return System.IO.Path.Combine (personalfolder, "Contoso Studio", "Secrets of Magic - The Book of Spells");
 	}
 }

@@ -11,6 +11,7 @@ public class MainTests : GameTest
     {
         Boot();
         Assert.True(Directory.Exists(Main.main.MainConfig.SaveFolder));
+        Assert.True(Directory.Exists(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Contoso Studio")));
         Assert.StartsWith("Build ", Main.main.MainConfig.BuildVersion.text);
         Assert.Equal(Application.systemLanguage.ToString(), LocalizationManager.CurrentLanguage);
         Assert.False(Main.main.formQuitGame.gameObject.activeSelf);
